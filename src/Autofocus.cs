@@ -1,0 +1,27 @@
+using UnityEngine;
+using Vuforia;
+
+public class Autofocus : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Taps over UI are ignored, and only the first touch's start re-applies continuous focus,
+        // once per new touch.
+        if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject() && Input.touchCount > 0)
+        {
+            Touch tempTouch = Input.GetTouch(0);
+            if (tempTouch.phase == TouchPhase.Began)
+            {
+                CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
+            }
+        }
+    }
+}
