@@ -38,8 +38,9 @@ public static class Game
         var fruits = new GameObject("FruitClone");
         GameInfo.fruitNames.ForEach(name => new GameObject(name, fruits).AddComponent<SphereCollider>());
         GameInfo.enemyCount = GameInfo.fruitNames.Count;
-        new GameObject("Background", canvas).AddComponent<RectTransform>();
-        canvas.AddComponent<BGAutoFit>().BGObject = GameObject.Find("Canvas/Background");
+        var background = new GameObject("Background", canvas);
+        background.AddComponent<RectTransform>();
+        canvas.AddComponent<BGAutoFit>().BGObject = background;
         new GameObject("ARCamera").AddComponent<Autofocus>();
         GameObject.roots.ForEach(root => root.BroadcastMessage("Start"));
     }

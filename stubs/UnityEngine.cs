@@ -118,9 +118,8 @@ namespace UnityEngine
         public static void Advance(float seconds)
         {
             var end = time + seconds;
-            while (due.Count > 0 && due.Min(d => d.at) <= end)
+            while (due.Count > 0 && due.MinBy(d => d.at) is var next && next.at <= end)
             {
-                var next = due.OrderBy(d => d.at).First();
                 due.Remove(next);
                 time = next.at;
                 next.run();
