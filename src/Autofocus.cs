@@ -15,7 +15,7 @@ public class Autofocus : MonoBehaviour
     {
         // Taps over UI are ignored, and only the first touch's start re-applies continuous focus,
         // once per new touch.
-        if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject() && Input.touchCount > 0)
+        if (Input.touchCount > 0 && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
         {
             Touch tempTouch = Input.GetTouch(0);
             if (tempTouch.phase == TouchPhase.Began)

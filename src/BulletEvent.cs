@@ -63,8 +63,7 @@ public class BulletEvent : MonoBehaviour
             hitTargetImage.color = new Color(1, 1, 1, 1);
         }
 
-        // A collider without a parent throws here.
-        if (collision.transform.parent.name == "FruitClone")
+        if (collision.transform.parent != null && collision.transform.parent.name == "FruitClone")
         {
             StartCoroutine(ShowParticle(collision.transform.position));
             Destroy(collision.gameObject, 0.3f);

@@ -143,7 +143,7 @@ namespace UnityEngine
         Began
     }
 
-    public record struct Touch(TouchPhase phase);
+    public record struct Touch(TouchPhase phase, int fingerId = 0);
 
     public static class Input
     {
@@ -225,6 +225,6 @@ namespace UnityEngine.EventSystems
         public static EventSystem current = new();
         public bool pointerOverUI;
 
-        public bool IsPointerOverGameObject() => pointerOverUI;
+        public bool IsPointerOverGameObject(int pointerId) => pointerOverUI;
     }
 }

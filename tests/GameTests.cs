@@ -82,5 +82,8 @@ public class GameTests
         Assert.NotNull(GameObject.Find("Bullet"));
         Time.Advance(0.1f);
         Assert.Null(GameObject.Find("Bullet"));
+        Game.Shoot(GameObject.Find("ARCamera"));
+        Time.Advance(0.25f);
+        Assert.Null(GameObject.Find("Bullet"));
     }
 }
