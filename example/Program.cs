@@ -45,14 +45,13 @@ public static class Game
         GameObject.roots.ForEach(root => root.BroadcastMessage("Start"));
     }
 
-    public static GameObject Shoot(GameObject target)
+    public static void Shoot(GameObject target)
     {
         var bullet = new GameObject("Bullet");
         bullet.AddComponent<SphereCollider>();
         bullet.AddComponent<BulletEvent>().fruitSpriteList = GameInfo.fruitNames.ConvertAll(name => new Sprite { name = name });
         bullet.BroadcastMessage("Start");
         bullet.BroadcastMessage("OnCollisionEnter", new Collision { gameObject = target });
-        return bullet;
     }
 
     public static string Label(string path) => GameObject.Find(path).GetComponent<Text>().text;
