@@ -15,7 +15,7 @@ public class BulletEvent : MonoBehaviour
     private float prevTime;
     private Image targetFruit;
     private Text enemyText;
-    private ParticleSystem texiao;
+    private ParticleSystem boom;
     private Image hitTargetImage;
     void Start()
     {
@@ -31,8 +31,8 @@ public class BulletEvent : MonoBehaviour
         hitTargetImage = GameObject.Find("Canvas/hitTargetImage").GetComponent<Image>();
         // The hit marker starts transparent; a correct hit sets alpha to 1.
         hitTargetImage.color = new Color(1, 1, 1, 0);
-        texiao = GameObject.Find("ImageTarget/Boom").GetComponent<ParticleSystem>();
-        texiao.Stop();
+        boom = GameObject.Find("ImageTarget/Boom").GetComponent<ParticleSystem>();
+        boom.Stop();
     }
     void OnCollisionEnter(Collision collision)
     {
@@ -114,11 +114,11 @@ public class BulletEvent : MonoBehaviour
     /// </summary>
     IEnumerator ShowParticle(Vector3 pos)
     {
-        texiao.transform.position = pos;
-        texiao.playbackSpeed = 5f;
-        texiao.Play();
+        boom.transform.position = pos;
+        boom.playbackSpeed = 5f;
+        boom.Play();
         yield return new WaitForSeconds(0.5f);
-        texiao.Stop();
+        boom.Stop();
         yield return null;
     }
     IEnumerator SetWinTextNull()
