@@ -133,7 +133,7 @@ public class BulletEvent : MonoBehaviour
     /// Polls each frame until over one second has passed since prevTime, then refreshes the labels
     /// once.
     /// </summary>
-    private IEnumerator SetWinTextNull1()
+    private IEnumerator SetWinTextNullAfterOneSecond()
     {
         while (true)
         {
@@ -152,7 +152,7 @@ public class BulletEvent : MonoBehaviour
             }
         }
     }
-    bool HaveCollider(GameObject go)
+    bool HasNoCollider(GameObject go)
     {
         if (go.gameObject.GetComponent<MeshCollider>() == null &&
                go.gameObject.GetComponent<BoxCollider>() == null &&
