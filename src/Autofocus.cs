@@ -17,8 +17,7 @@ public class Autofocus : MonoBehaviour
         // once per new touch.
         if (Input.touchCount > 0 && !UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
         {
-            Touch tempTouch = Input.GetTouch(0);
-            if (tempTouch.phase == TouchPhase.Began)
+            if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
                 CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
             }

@@ -102,8 +102,7 @@ public class BulletEvent : MonoBehaviour
     }
     void ShowMeshExplosion(GameObject go)
     {
-        var meshs = go.GetComponentsInChildren<MeshExploder>();
-        foreach (var tem in meshs)
+        foreach (var tem in go.GetComponentsInChildren<MeshExploder>())
         {
             tem.BroadcastMessage("Explode");
             Destroy(tem, 1.0f);
